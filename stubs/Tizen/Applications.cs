@@ -23,7 +23,7 @@ public class AppControlReceivedEventArgs : EventArgs
 /// </summary>
 public class ReceivedAppControl
 {
-    public ReceivedAppControl(IEnumerable<string> arguments)
+    internal ReceivedAppControl(IEnumerable<string> arguments)
     {
         foreach (string argument in arguments)
         {
