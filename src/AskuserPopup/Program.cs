@@ -129,9 +129,10 @@ class Program : NUIApplication
         RequestInfo req = new RequestInfo(callerPackageId, popupIdentifier, requestPrivacyList.ToArray());
         reqs.Add(req);
 
-        // This pushes a dialog for the queue head, not for the new request. A request queued
-        // behind others waits its turn.
-        DisplayUserConsentPopup();
+        // Only a request that is now the queue head gets a dialog. A request queued behind others
+        // waits its turn, as the head's dialog is already shown.
+        if (reqs.First() == req)
+            DisplayUserConsentPopup();
 
         Log.Debug(POPUP_APP_TAG, "OnAppControlReceived() ended");
     }

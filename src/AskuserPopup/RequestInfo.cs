@@ -90,11 +90,13 @@ internal class RequestInfo
         try
         {
             string displayName = string.Empty;
-            // If this returns non-zero, only the error is logged and displayName is returned as
-            // is. The fallback to the raw name happens only when an exception is thrown.
+            // If this returns non-zero or throws, the raw name is shown instead.
             int ret = Interop.PrivilegeInfo.GetPrivacyDisplay(privacies[currentIdx].Name, out displayName);
             if (ret != 0)
+            {
                 Log.Error(Program.POPUP_APP_TAG, "Interop.PrivilegeInfo.GetPrivacyDisplay(() failed. error=" + ret);
+                return privacies[currentIdx].Name;
+            }
             return displayName;
         } catch (Exception e)
         {

@@ -48,6 +48,7 @@ public class PopupProgramTests
 
         (string output, _) = PopupProgram.Run(first, second, "1", "2");
 
+        Assert.Single(Lines(output), line => line == "Allow Gallery access to Camera permission.");
         Assert.Equal(
             new[] { "response popup_id=7 " + Camera + " DENY_ONCE", "response popup_id=8 " + Location + " ALLOW_FOREVER" },
             Lines(output).Where(line => line.StartsWith("response")));
