@@ -61,13 +61,13 @@ public class AskuserPopupUi
         };
 
         // DENY_ONCE button is always existed in privacy popup
-        Button denyOnceButtonn = new Button()
+        Button denyOnceButton = new Button()
         {
             Text = EnumToDisplay(PopupResponse.DENY_ONCE),
             IsEnabled = true
         };
-        denyOnceButtonn.Clicked += buttonClicked;
-        buttonSet.Add(denyOnceButtonn);
+        denyOnceButton.Clicked += buttonClicked;
+        buttonSet.Add(denyOnceButton);
 
         // Create the privacy consent button UI according to the privacy's response option.
         foreach (var option in options)
